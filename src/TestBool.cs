@@ -1,3 +1,5 @@
+#!/usr/bin/env dotnet
+#:include MathExpr.cs
 using System;
 class TestBool
 {
