@@ -10,12 +10,12 @@ class Evaluator(SymbolTable symbols){ public double Evaluate(Node node) => node(
 class Compiler { public Functor Compile(Node node) => new(node); }
 class Functor(Node node){ public double evaluate(double x) => node(new(){{"x",x}}); }
 class Parser {
-   static string[][] levels = [["||"],["<",">"],["+"]];
+   string[][] levels = [["||"],["<",">"],["+"]];
    string rest = "";
    public Node Parse(string text){ rest = text.Replace(" ","")+";"; return Parse(0); }
    Node Parse(int level){
       if (level == levels.Length){
-         string word = rest[..rest.TakeWhile(char.IsLetterOrDigit).Count()];
+         string word = string.Concat(rest.TakeWhile(char.IsLetterOrDigit));
          rest = rest[word.Length..];
          if (rest[0] != '(') return double.TryParse(word,out double number) ? s => number : s => (double)s[word];
          rest = rest[1..]; Node argument = Parse(0); rest = rest[1..];
@@ -25,8 +25,8 @@ class Parser {
       while (levels[level].FirstOrDefault(rest.StartsWith) is string op){
          rest = rest[op.Length..];
          Node first = left, second = Parse(level+1);
-         left = s => op switch {"||" => first(s) != 0 || second(s) != 0 ? 1 : 0, "<" => first(s) < second(s) ? 1 : 0,
-            ">" => first(s) > second(s) ? 1 : 0, _ => first(s)+second(s)};
+         left = op switch {"||" => s => first(s) != 0 || second(s) != 0 ? 1 : 0, "<" => s => first(s) < second(s) ? 1 : 0,
+            ">" => s => first(s) > second(s) ? 1 : 0, _ => s => first(s)+second(s)};
       }
       return left;
    }
