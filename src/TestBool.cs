@@ -11,13 +11,13 @@ class TestBool
       MathExpr.SymbolTable st = new MathExpr.SymbolTable();
       MathExpr.Compiler mec = new MathExpr.Compiler();
       MathExpr.Evaluator mev = new MathExpr.Evaluator(st);
-      MathExpr.Parser m1 = new MathExpr.Parser();
+      MathExpr.Parser mep = new MathExpr.Parser();
 
 
       MathExpr.Functor fx;
 
       MathExpr.Node n;
-      n = m1.Parse("x+3 < 8 || x > 120");
+      n = mep.Parse("x+3 < 8 || x > 120");
       fx = mec.Compile(n);
       Console.WriteLine(fx.evaluate(121));
 
@@ -29,7 +29,7 @@ class TestBool
       st.SetSymbolValue("x",18);
       // Evaluated through the evaluator, so x comes from the symbol table value 18: square(20) is
       // 400, above 120.
-      n = m1.Parse("square(x+2) > 120");
+      n = mep.Parse("square(x+2) > 120");
       Console.WriteLine(mev.Evaluate(n));
 
    }
